@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class BrickBallManage : MonoBehaviour
+{
+    public GameObject Bomm;
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        AudioManager.instance.Play("BColl");
+        FootarManege.BrikBallFlag = false;
+        if (collision.gameObject.tag == "Dusman")
+        {
+            GameObject E = Instantiate(Bomm);
+            E.transform.position = collision.gameObject.transform.position;
+            Destroy(collision.gameObject);
+            Destroy(this.gameObject);
+            AudioManager.instance.Play("EmeyDade");
+            Destroy(E, 2F);
+        }
+        else
+        {
+            Destroy(collision.gameObject);
+            Destroy(this.gameObject);
+            AudioManager.instance.Play("EmeyDade");
+        }
+
+    }
+}

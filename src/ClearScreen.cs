@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ClearScreen : MonoBehaviour
+{
+    public void Desble()
+    {
+      this.gameObject.SetActive(false);
+    }
+}

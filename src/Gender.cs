@@ -1,0 +1,2 @@
+#if UNITY_EDITOR || UNITY_ANDROID || UNITY_IOS
+#endif

@@ -1,0 +1,10 @@
+/*
+ * Declares NativeAdType, whose only member is CustomTemplate.
+ */
+namespace GoogleMobileAds.Api
+{ 
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}

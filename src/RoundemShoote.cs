@@ -1,0 +1,45 @@
+/*
+ * Each ball leaving this trigger is stopped and relaunched with force 400 along PosShoote's
+ * forward axis, and a Ball2 is turned into Ball3. After its first hit, it destroys itself whenever
+ * StopBalFag is false.
+ */
+using UnityEngine;
+
+public class RoundemShoote : MonoBehaviour {
+    bool ColFlage;
+    int CollCount;
+    public GameObject PosShoote;
+    private void Update()
+    {
+        if (ColFlage && FootarManege.StopBalFag==false)
+        {
+            Destroy(this.gameObject);
+        }
+    }
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        if (collision.tag == "Ball" || collision.tag == "Ball2"|| collision.tag=="BB" || collision.tag == "Ball3")
+        {
+            if (collision.tag=="Ball2")
+            {
+                collision.tag = "Ball3";
+            }
+            AudioManager.instance.Play("RundomColl");
+            ColFlage = true;
+            CollCount++;
+            Rigidbody2D rg = collision.gameObject.GetComponent<Rigidbody2D>();
+            rg.velocity = Vector3.zero;
+            Vector3 dir = PosShoote.transform.forward;
+            rg.AddForce(dir * 400f);
+
+            // && binds before ||, and ColFlage is already true, so this tests for the count
+            // reaching BOLLSCORE or StopBalFag being false. With BOLLSCORE 3 and StopBalFag true,
+            // the third exit destroys it.
+            if (CollCount == FootarManege.BOLLSCORE || ColFlage && FootarManege.StopBalFag == false)
+            {
+                Destroy(this.gameObject);
+            }
+           
+        }
+    }
+}
