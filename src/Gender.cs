@@ -1,2 +1,0 @@
-#if UNITY_EDITOR || UNITY_ANDROID || UNITY_IOS
-#endif
