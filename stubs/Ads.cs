@@ -56,7 +56,6 @@ namespace ChartboostSDK
         {
             (HasVideo, cached) = (true, false);
             didCompleteRewardedVideo = null;
-            didFailToLoadInPlay = null;
         }
 
         public static void cacheRewardedVideo(CBLocation location) => cached = HasVideo;
