@@ -103,12 +103,8 @@ namespace UnityEngine
                 Input.Phase = TouchPhase.Stationary;
             else if (Input.Phase == TouchPhase.Ended)
                 Input.Phase = null;
-            while (dying.Count > 0)
-            {
-                var gone = dying.ToList();
-                dying.Clear();
-                gone.ForEach(Remove);
-            }
+            dying.ForEach(Remove);
+            dying.Clear();
             if (sceneToLoad is int scene)
             {
                 sceneToLoad = null;
