@@ -53,7 +53,7 @@ namespace UnityEngine
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
         }
 
-        /// <summary>Loads scene i now: the host's first load.</summary>
+        /// <summary>Loads scene i now; a load that a script asks for waits for the end of its frame.</summary>
         public static void LoadScene(int i)
         {
             foreach (var g in objects.Where(g => !g.kept && g.transform.parent == null).ToList())
