@@ -19,7 +19,7 @@ public class AudioManager : MonoBehaviour {
         if (instance != null) // case of other scenes
         {
             Destroy(gameObject);
-
+            return;
         }
         else
         {

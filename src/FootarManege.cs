@@ -407,7 +407,7 @@ public class FootarManege : MonoBehaviour
                 Em.transform.position = pos[Randompos];
                 Animator am = Em.GetComponent<Animator>();
                 am.Play("CreatePrefabsAnim");
-                Em.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 5));
+                Em.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 6));
                 Em.transform.Find("Text").GetComponent<TextMesh>().text = Score.ToString();
                 Em.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManasgeTextSize(Em.transform.Find("Text").GetComponent<TextMesh>().text);
                 Em.transform.SetParent(TRow.transform);
@@ -428,8 +428,9 @@ public class FootarManege : MonoBehaviour
                 Em.transform.position = pos[Randompos];
                 Animator am = Em.GetComponent<Animator>();
                 am.Play("CreatePrefabsAnim");
-                Em.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 5));
+                Em.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 6));
                 Em.transform.Find("Text").GetComponent<TextMesh>().text = Score.ToString();
+                Em.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManasgeTextSize(Em.transform.Find("Text").GetComponent<TextMesh>().text);
                 Em.transform.SetParent(TRow.transform);
             }
             else if (Tem == 5)

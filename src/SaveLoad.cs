@@ -92,8 +92,14 @@ public class SaveLoad
             // makes Deserialize throw SerializationException.
             bf.Binder = new SavedGamesBinder();
             FileStream file = File.Open(Application.persistentDataPath + "/savedGames.nik", FileMode.Open);
-            savedGames = (List<Game>)bf.Deserialize(file);
-            file.Close();
+            try
+            {
+                savedGames = (List<Game>)bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
         }
     }
 
