@@ -5,7 +5,7 @@ using Xunit;
 
 public class GameTests : Played
 {
-    static string Children() => string.Join("; ", FootarManege.Rows.SelectMany(r => Enumerable.Range(0, r.transform.childCount).Select(r.transform.GetChild))
+    static string Children() => string.Join("; ", RowChildren()
         .Select(c => $"{c.tag} {c.Find("Text")?.GetComponent<TextMesh>().text} {System.Array.IndexOf(Host.Colors, c.GetComponent<SpriteRenderer>()?.color ?? default)} {c.position.x} {c.position.y}"));
 
     [Fact]

@@ -34,6 +34,8 @@ public abstract class Played : IDisposable
 
     protected static GameObject Child(int row, int child) => FootarManege.Rows[row].transform.GetChild(child).gameObject;
 
+    protected static IEnumerable<Transform> RowChildren() => FootarManege.Rows.SelectMany(r => Enumerable.Range(0, r.transform.childCount).Select(r.transform.GetChild));
+
     protected static string Number(GameObject block) => block.transform.Find("Text").GetComponent<TextMesh>().text;
 
     protected static List<GameObject> Balls() => Engine.Objects.Where(g => g.GetComponent<Rigidbody2D>() != null).ToList();

@@ -91,7 +91,7 @@ public class WindowTests : Played
         Assert.Equal(0, Stars);
         Assert.False(Shown("LastPopup"));
         Assert.False(FootarManege.MainGameFlag);
-        Assert.Equal("PB", string.Join(" ", FootarManege.Rows.SelectMany(r => Enumerable.Range(0, r.transform.childCount).Select(i => r.transform.GetChild(i).tag))));
+        Assert.Equal("PB", string.Join(" ", RowChildren().Select(c => c.tag)));
     }
 
     [Fact]
