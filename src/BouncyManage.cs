@@ -1,6 +1,6 @@
 /*
  * Removes this object after a ball touches it, either once the hit count reaches
- * FootarManege.BOLLSCORE or while FootarManege.StopBalFag is false. Each touching ball is retagged
+ * FootarManege.BallScore or while FootarManege.StopBallFlag is false. Each touching ball is retagged
  * "BB" and given this object's colour.
  */
 using UnityEngine;
@@ -14,7 +14,7 @@ public class BouncyManage : MonoBehaviour {
 
     void Update()
     {
-        if(ColFlage && !FootarManege.StopBalFag)
+        if(ColFlage && !FootarManege.StopBallFlag)
         {
             Destroy(gameObject);
         }
@@ -27,7 +27,7 @@ public class BouncyManage : MonoBehaviour {
         {
             ColFlage = true;
             CollCount++;
-            if(CollCount == FootarManege.BOLLSCORE || (ColFlage && !FootarManege.StopBalFag))
+            if(CollCount == FootarManege.BallScore || (ColFlage && !FootarManege.StopBallFlag))
             {
                 Destroy(gameObject);
             }

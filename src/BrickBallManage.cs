@@ -7,7 +7,7 @@ public class BrickBallManage : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         AudioManager.instance.Play("BColl");
-        FootarManege.BrikBallFlag = false;
+        FootarManege.BrickBallFlag = false;
         if (collision.gameObject.tag == "Dusman")
         {
             GameObject E = Instantiate(Bomm);

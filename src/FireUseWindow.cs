@@ -51,7 +51,7 @@ public class FireUseWindow : MonoBehaviour
         {
             int temstar = PlayerPrefs.GetInt("star", 30) - 20;
             PlayerPrefs.SetInt("star", temstar);
-            FootarManege.BrikBallFlag = true;
+            FootarManege.BrickBallFlag = true;
 
         }
         Animator am = this.gameObject.GetComponent<Animator>();

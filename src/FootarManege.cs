@@ -8,7 +8,7 @@ using Random = UnityEngine.Random;
 public class FootarManege : MonoBehaviour
 {
     public static List<GameObject> Rows = new List<GameObject>();
-    public static bool StopBalFag = false;
+    public static bool StopBallFlag = false;
     public float Speed;
     public GameObject Ball;
     public GameObject FireBall;
@@ -43,19 +43,19 @@ public class FootarManege : MonoBehaviour
     int BallCounter;
     float StopBallPo;
 
-    public static int BOLLSCORE = 1;
+    public static int BallScore = 1;
     int MinValue;
     int BoxStock;
     int BoxValue;
     int Randompos;
     int RowStock;
-    public static bool MainGameFlag;
+    public static bool GameOverFlag;
     Vector3[] pos = new Vector3[7];
     List<GameObject> CollBAll = new List<GameObject>();
     int TotalBall;
     Vector3 Shootepo;
     public static bool FireBallFlag;
-    public static bool BrikBallFlag;
+    public static bool BrickBallFlag;
     int BestScore;
     public int Score;
     bool ShooteFlag;
@@ -139,7 +139,7 @@ public class FootarManege : MonoBehaviour
                 else if (Trow.transform.position == new Vector3(0, -4.092999f, 0) && Trow.transform.childCount != 0)
                 {
                     LastPopup.SetActive(true);
-                    MainGameFlag = true;
+                    GameOverFlag = true;
                     if (Score > BestScore)
                     {
                         PlayerPrefs.SetInt("BestScore", Score);
@@ -149,23 +149,23 @@ public class FootarManege : MonoBehaviour
                 }
                 else
                 {
-                    MainGameFlag = false;
-                    StopBalFag = false;
+                    GameOverFlag = false;
+                    StopBallFlag = false;
                 }
 
                 Rows.Add(Trow);
 
             }
             StopBallPo = PlayerPrefs.GetFloat("BallPo", 0);
-            BOLLSCORE = PlayerPrefs.GetInt("TBall", 1);
+            BallScore = PlayerPrefs.GetInt("TBall", 1);
             Score = PlayerPrefs.GetInt("Score", 1);
         }
         else
         {
-            BOLLSCORE = 1;
+            BallScore = 1;
             Score = 0;
-            MainGameFlag = false;
-            StopBalFag = false;
+            GameOverFlag = false;
+            StopBallFlag = false;
             LastPopup.SetActive(false);
 
             Invoke("CreateEmey", 1.3F);
@@ -218,12 +218,12 @@ public class FootarManege : MonoBehaviour
         BestScoretext.text = "Best Score:" + BestScore;
         BoxCallText.text = GameControll.BoxCallCount.ToString();
         FireBallPo.SetActive(FireBallFlag);
-        BrickBallPo.SetActive(BrikBallFlag);
+        BrickBallPo.SetActive(BrickBallFlag);
 
-        if (!StopBalFag && !MainGameFlag)
+        if (!StopBallFlag && !GameOverFlag)
         {
             Balltext.gameObject.SetActive(true);
-            Balltext.text = BOLLSCORE.ToString();
+            Balltext.text = BallScore.ToString();
             SpeedUp_btn.gameObject.SetActive(false);
             FireBall_btn.interactable = true;
             BrickBall_btn.interactable = true;
@@ -239,7 +239,7 @@ public class FootarManege : MonoBehaviour
             }
             if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Ended) && ShooteFlag)
             {
-                StopBalFag = true;
+                StopBallFlag = true;
                 Shootepo = Spawn.transform.forward;
                 StartCoroutine("Fire");
                 ShooteFlag = false;
@@ -266,7 +266,7 @@ public class FootarManege : MonoBehaviour
         AudioManager.instance.Play("ShooteBall");
         ClearScreenFlag3 = true;
         bool brikfaestflag = true;
-        TotalBall = BOLLSCORE;
+        TotalBall = BallScore;
         Invoke("SpeedBtnActivat", 5.0F);
         OneTimeGetPosFag = true;
         foreach (var item in CollBAll)
@@ -280,7 +280,7 @@ public class FootarManege : MonoBehaviour
             rb = pelt.GetComponent<Rigidbody2D>();
             rb.AddForce(Shootepo * Speed);
         }
-        else if (BrikBallFlag)
+        else if (BrickBallFlag)
         {
             for (int i = 0; i < TotalBall + 1; i++)
             {
@@ -480,7 +480,7 @@ public class FootarManege : MonoBehaviour
             collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = 0;
             CollBAll.Add(collision.gameObject);
             BallCounter += 1;
-            if (BallCounter == TotalBall && StopBalFag)
+            if (BallCounter == TotalBall && StopBallFlag)
             {
                 foreach (GameObject item in Rows)
                 {
@@ -504,7 +504,7 @@ public class FootarManege : MonoBehaviour
                     else if (item.transform.position == new Vector3(0, -4.092999f, 0) && item.transform.childCount != 0)
                     {
                         LastPopup.SetActive(true);
-                        MainGameFlag = true;
+                        GameOverFlag = true;
                         if (Score > BestScore)
                         {
                             PlayerPrefs.SetInt("BestScore", Score);
@@ -513,12 +513,12 @@ public class FootarManege : MonoBehaviour
 
                     }
                 }
-                StopBalFag = false;
+                StopBallFlag = false;
 
                 Time.timeScale = 1;
                 CreateEmey();
                 SaveLoad.Save();
-                PlayerPrefs.SetInt("TBall", BOLLSCORE);
+                PlayerPrefs.SetInt("TBall", BallScore);
                 PlayerPrefs.SetInt("Score", Score);
             }
         }
@@ -528,8 +528,8 @@ public class FootarManege : MonoBehaviour
             PlayerPrefs.SetFloat("BallPo", StopBallPo);
             Destroy(collision.gameObject);
             FireBallFlag = false;
-            BrikBallFlag = false;
-            if (StopBalFag)
+            BrickBallFlag = false;
+            if (StopBallFlag)
             {
                 foreach (GameObject item in Rows)
                 {
@@ -553,7 +553,7 @@ public class FootarManege : MonoBehaviour
                     else if (item.transform.position == new Vector3(0, -4.092999f, 0) && item.transform.childCount != 0)
                     {
                         LastPopup.SetActive(true);
-                        MainGameFlag = true;
+                        GameOverFlag = true;
                         if (Score > BestScore)
                         {
                             PlayerPrefs.SetInt("BestScore", Score);
@@ -562,7 +562,7 @@ public class FootarManege : MonoBehaviour
 
                     }
                 }
-                StopBalFag = false;
+                StopBallFlag = false;
 
                 Time.timeScale = 1;
                 CreateEmey();

@@ -47,7 +47,7 @@ public class GameControll : MonoBehaviour
         if (collision.gameObject.tag == "PB")
         {
             AudioManager.instance.Play("WhiteBallSelect");
-            FootarManege.BOLLSCORE += 1;
+            FootarManege.BallScore += 1;
             GameObject dis = Instantiate(DisPlus);
             dis.transform.position = collision.gameObject.transform.position;
             Destroy(collision.gameObject);

@@ -1,7 +1,7 @@
 /*
  * Runs the loss window's two ways out of a lost game. Use30 takes 30 stars from PlayerPrefs, and
  * one second later Remove2Row blasts the enemy blocks out of the first two entries of the shared
- * FootarManege.Rows list and clears MainGameFlag. Retry_btnPress deletes the save file and shows a
+ * FootarManege.Rows list and clears GameOverFlag. Retry_btnPress deletes the save file and shows a
  * video ad. Half a second later R destroys the tagged objects in every row, empties the list and
  * loads scene 1. Both paths start the CloseLossWindos animation before their delayed work runs.
  */
@@ -157,9 +157,9 @@ public class Losswindow : MonoBehaviour {
             }
         }
         AudioManager.instance.Play("CubeBlast");
-        // This runs after the 30 stars were already deducted in Use30. It clears MainGameFlag
+        // This runs after the 30 stars were already deducted in Use30. It clears GameOverFlag
         // first, then hides the window.
-        FootarManege.MainGameFlag = false;
+        FootarManege.GameOverFlag = false;
         this.gameObject.SetActive(false);
     }
 }

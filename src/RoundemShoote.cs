@@ -1,7 +1,7 @@
 /*
  * Each ball leaving this trigger is stopped and relaunched with force 400 along PosShoote's
  * forward axis, and a Ball2 is turned into Ball3. After its first hit, it destroys itself whenever
- * StopBalFag is false.
+ * StopBallFlag is false.
  */
 using UnityEngine;
 
@@ -11,7 +11,7 @@ public class RoundemShoote : MonoBehaviour {
     public GameObject PosShoote;
     private void Update()
     {
-        if (ColFlage && FootarManege.StopBalFag==false)
+        if (ColFlage && FootarManege.StopBallFlag==false)
         {
             Destroy(this.gameObject);
         }
@@ -33,9 +33,9 @@ public class RoundemShoote : MonoBehaviour {
             rg.AddForce(dir * 400f);
 
             // && binds before ||, and ColFlage is already true, so this tests for the count
-            // reaching BOLLSCORE or StopBalFag being false. With BOLLSCORE 3 and StopBalFag true,
+            // reaching BallScore or StopBallFlag being false. With BallScore 3 and StopBallFlag true,
             // the third exit destroys it.
-            if (CollCount == FootarManege.BOLLSCORE || ColFlage && FootarManege.StopBalFag == false)
+            if (CollCount == FootarManege.BallScore || ColFlage && FootarManege.StopBallFlag == false)
             {
                 Destroy(this.gameObject);
             }

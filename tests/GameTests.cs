@@ -24,7 +24,7 @@ public class GameTests : Played
     {
         NewGame();
         Assert.Contains("arrow 90°", Play("touch 0 3", "wait 1"));
-        FootarManege.BOLLSCORE = 3;
+        FootarManege.BallScore = 3;
         Assert.Contains("ShooteBall", Play("release"));
         Assert.Single(Balls());
         Play("wait 0.2");
@@ -63,7 +63,7 @@ public class GameTests : Played
         Assert.Equal("BB", ball.tag);
         Assert.Equal("PB", Child(0, 0).tag);
         Play("hit b1 r0.0");
-        Assert.Equal(2, FootarManege.BOLLSCORE);
+        Assert.Equal(2, FootarManege.BallScore);
         Play("hit b1 floor");
         Assert.Equal("Ball2", ball.tag);
         Play("hit b1 wall", "hit b1 r0.0");
@@ -84,7 +84,7 @@ public class GameTests : Played
         Assert.Equal(2, FootarManege.Rows.Count);
         Assert.Equal(3.8f - 0.877f, FootarManege.Rows[0].transform.position.y, 4);
         Assert.True(File.Exists(SaveFile));
-        Assert.Equal(FootarManege.BOLLSCORE, PlayerPrefs.GetInt("TBall", 0));
+        Assert.Equal(FootarManege.BallScore, PlayerPrefs.GetInt("TBall", 0));
         Assert.Equal(2, PlayerPrefs.GetInt("Score", 0));
     }
 
@@ -114,7 +114,7 @@ public class GameTests : Played
         Host.Start(Data);
         Resume();
         Assert.Equal(rows, Children());
-        Assert.Equal(2, FootarManege.BOLLSCORE);
+        Assert.Equal(2, FootarManege.BallScore);
         Assert.Equal(2, Object.FindObjectOfType<FootarManege>().Score);
         Assert.Equal(launch, GameObject.Find("Ballpostion").transform.position.x, 3);
     }

@@ -45,7 +45,7 @@ public class WindowTests : Played
         Play("hit b1 r0.0");
         Assert.Equal("Ball", Assert.Single(Balls()).tag);
         Assert.Equal("PB", Child(0, 0).tag);
-        Assert.False(FootarManege.BrikBallFlag);
+        Assert.False(FootarManege.BrickBallFlag);
     }
 
     [Fact]
@@ -90,7 +90,7 @@ public class WindowTests : Played
         Play("click Use30", "wait 1");
         Assert.Equal(0, Stars);
         Assert.False(Shown("LastPopup"));
-        Assert.False(FootarManege.MainGameFlag);
+        Assert.False(FootarManege.GameOverFlag);
         Assert.Equal("PB", string.Join(" ", RowChildren().Select(c => c.tag)));
     }
 
