@@ -51,15 +51,15 @@ public class FootarManege : MonoBehaviour
     int RowStock;
     public static bool GameOverFlag;
     Vector3[] pos = new Vector3[7];
-    List<GameObject> CollBAll = new List<GameObject>();
+    List<GameObject> CollBalls = new List<GameObject>();
     int TotalBall;
-    Vector3 Shootepo;
+    Vector3 ShootDirection;
     public static bool FireBallFlag;
     public static bool BrickBallFlag;
     int BestScore;
     public int Score;
     bool ShooteFlag;
-    bool OneTimeGetPosFag;
+    bool OneTimeGetPosFlag;
     bool ClearScreenFlag;
     bool ClearScreenFlag2;
     bool ClearScreenFlag3;
@@ -79,64 +79,62 @@ public class FootarManege : MonoBehaviour
         {
             for (int i = 0; i < SaveLoad.savedGames.Count; i++)
             {
-                GameObject Trow = Instantiate(Row);
-                Trow.transform.position = new Vector2(0F, SaveLoad.savedGames[i].Y);
+                GameObject row = Instantiate(Row);
+                row.transform.position = new Vector2(0F, SaveLoad.savedGames[i].Y);
                 for (int j = 0; j < SaveLoad.savedGames[i].ChildList.Count; j++)
                 {
                     if (SaveLoad.savedGames[i].ChildList[j].Tag == "Dusman")
                     {
-                        GameObject Tem = Instantiate(Emey);
-                        Tem.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
-                        Tem.transform.Find("Text").GetComponent<TextMesh>().text = SaveLoad.savedGames[i].ChildList[j].Value;
-                        Tem.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManasgeTextSize(Tem.transform.Find("Text").GetComponent<TextMesh>().text);
-                        Tem.GetComponent<SpriteRenderer>().color = SetColor(SaveLoad.savedGames[i].ChildList[j].Color);
-                        Animator am = Tem.GetComponent<Animator>();
-                        am.Play("LoadState");
-                        Tem.transform.SetParent(Trow.transform);
+                        GameObject child = Instantiate(Emey);
+                        child.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
+                        child.transform.Find("Text").GetComponent<TextMesh>().text = SaveLoad.savedGames[i].ChildList[j].Value;
+                        child.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManageTextSize(child.transform.Find("Text").GetComponent<TextMesh>().text);
+                        child.GetComponent<SpriteRenderer>().color = GetColor(SaveLoad.savedGames[i].ChildList[j].Color);
+                        child.GetComponent<Animator>().Play("LoadState");
+                        child.transform.SetParent(row.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "PB")
                     {
-                        GameObject Tem = Instantiate(PlushBall);
-                        Tem.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
-                        Tem.transform.SetParent(Trow.transform);
+                        GameObject child = Instantiate(PlushBall);
+                        child.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
+                        child.transform.SetParent(row.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "DBall")
                     {
-                        GameObject Tem = Instantiate(RundomBall);
-                        Tem.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
-                        Tem.transform.SetParent(Trow.transform);
+                        GameObject child = Instantiate(RundomBall);
+                        child.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
+                        child.transform.SetParent(row.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "Star")
                     {
-                        GameObject Tem = Instantiate(star);
-                        Tem.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
-                        Tem.transform.SetParent(Trow.transform);
+                        GameObject child = Instantiate(star);
+                        child.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
+                        child.transform.SetParent(row.transform);
                     }
                     else if (SaveLoad.savedGames[i].ChildList[j].Tag == "BouncBoll")
                     {
-                        GameObject Tem = Instantiate(BouncBall);
-                        Tem.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
-                        Tem.transform.SetParent(Trow.transform);
+                        GameObject child = Instantiate(BouncBall);
+                        child.transform.position = new Vector2(SaveLoad.savedGames[i].ChildList[j].X, SaveLoad.savedGames[i].ChildList[j].Y);
+                        child.transform.SetParent(row.transform);
                     }
 
                 }
-                if (Trow.transform.position==new Vector3(0,-3.216F,0)&& Trow.transform.childCount!=0)
+                if (row.transform.position==new Vector3(0,-3.216F,0)&& row.transform.childCount!=0)
                 {
-                    for (int t = 0; t < Trow.transform.childCount; t++)
+                    for (int t = 0; t < row.transform.childCount; t++)
                     {
-                        if (Trow.transform.GetChild(t).tag=="Dusman")
+                        if (row.transform.GetChild(t).tag=="Dusman")
                         {
-                            Animator am = Trow.transform.GetChild(t).gameObject.GetComponent<Animator>();
-                            am.Play("WorningAnim");
+                            row.transform.GetChild(t).gameObject.GetComponent<Animator>().Play("WorningAnim");
                         }
                         else
                         {
-                            Destroy(Trow.transform.GetChild(t).gameObject);
+                            Destroy(row.transform.GetChild(t).gameObject);
                         }
                     }
 
                 }
-                else if (Trow.transform.position == new Vector3(0, -4.092999f, 0) && Trow.transform.childCount != 0)
+                else if (row.transform.position == new Vector3(0, -4.092999f, 0) && row.transform.childCount != 0)
                 {
                     LastPopup.SetActive(true);
                     GameOverFlag = true;
@@ -153,7 +151,7 @@ public class FootarManege : MonoBehaviour
                     StopBallFlag = false;
                 }
 
-                Rows.Add(Trow);
+                Rows.Add(row);
 
             }
             StopBallPo = PlayerPrefs.GetFloat("BallPo", 0);
@@ -195,18 +193,18 @@ public class FootarManege : MonoBehaviour
             ClearScreenFlag2 = false;
             ClearScreenPopup.SetActive(true);
         }
-        if (!OneTimeGetPosFag)
+        if (!OneTimeGetPosFlag)
        {
             bool check = false;
-            for (int i = 0; i < CollBAll.Count; i++)
+            for (int i = 0; i < CollBalls.Count; i++)
             {
-                CollBAll[i].transform.localPosition = Vector3.Lerp(CollBAll[i].gameObject.transform.localPosition, new Vector2(StopBallPo, -3.9457F), Time.deltaTime * 8F);
-                if (CollBAll[i].transform.position == new Vector3(StopBallPo, -3.9457F, 0F))
+                CollBalls[i].transform.localPosition = Vector3.Lerp(CollBalls[i].gameObject.transform.localPosition, new Vector2(StopBallPo, -3.9457F), Time.deltaTime * 8F);
+                if (CollBalls[i].transform.position == new Vector3(StopBallPo, -3.9457F, 0F))
                 {
                     if (check)
                     {
-                        Destroy(CollBAll[i].gameObject);
-                        CollBAll.RemoveAt(i);
+                        Destroy(CollBalls[i].gameObject);
+                        CollBalls.RemoveAt(i);
                     }
                     check = true;
                 }
@@ -240,7 +238,7 @@ public class FootarManege : MonoBehaviour
             if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Ended) && ShooteFlag)
             {
                 StopBallFlag = true;
-                Shootepo = Spawn.transform.forward;
+                ShootDirection = Spawn.transform.forward;
                 StartCoroutine("Fire");
                 ShooteFlag = false;
                 BallCounter = 0;
@@ -257,7 +255,7 @@ public class FootarManege : MonoBehaviour
         }
         ClearScreenManagePopup();
     }
-    void SpeedBtnActivat()
+    void SpeedBtnActivate()
     {
         SpeedUp_btn.gameObject.SetActive(true);
     }
@@ -265,38 +263,38 @@ public class FootarManege : MonoBehaviour
     {
         AudioManager.instance.Play("ShooteBall");
         ClearScreenFlag3 = true;
-        bool brikfaestflag = true;
+        bool brickBallFirst = true;
         TotalBall = BallScore;
-        Invoke("SpeedBtnActivat", 5.0F);
-        OneTimeGetPosFag = true;
-        foreach (var item in CollBAll)
+        Invoke("SpeedBtnActivate", 5.0F);
+        OneTimeGetPosFlag = true;
+        foreach (var item in CollBalls)
         {
             Destroy(item);
         }
-        CollBAll.Clear();
+        CollBalls.Clear();
         if (FireBallFlag)
         {
             GameObject pelt = Instantiate(FireBall, Spawn.position, Spawn.rotation);
             rb = pelt.GetComponent<Rigidbody2D>();
-            rb.AddForce(Shootepo * Speed);
+            rb.AddForce(ShootDirection * Speed);
         }
         else if (BrickBallFlag)
         {
             for (int i = 0; i < TotalBall + 1; i++)
             {
-                if (brikfaestflag)
+                if (brickBallFirst)
                 {
                     GameObject pelt = Instantiate(BrickBall, Spawn.position, Spawn.rotation);
                     rb = pelt.GetComponent<Rigidbody2D>();
-                    rb.AddForce(Shootepo * Speed);
-                    brikfaestflag = false;
+                    rb.AddForce(ShootDirection * Speed);
+                    brickBallFirst = false;
                     yield return new WaitForSeconds(0.1f);
                 }
                 else
                 {
                     GameObject pelt = Instantiate(Ball, Spawn.position, Spawn.rotation);
                     rb = pelt.GetComponent<Rigidbody2D>();
-                    rb.AddForce(Shootepo * Speed);
+                    rb.AddForce(ShootDirection * Speed);
                     yield return new WaitForSeconds(0.1f);
                 }
             }
@@ -307,7 +305,7 @@ public class FootarManege : MonoBehaviour
             {
                 GameObject pelt = Instantiate(Ball, Spawn.position, Spawn.rotation);
                 rb = pelt.GetComponent<Rigidbody2D>();
-                rb.AddForce(Shootepo * Speed);
+                rb.AddForce(ShootDirection * Speed);
                 yield return new WaitForSeconds(0.1f);
             }
 
@@ -325,7 +323,7 @@ public class FootarManege : MonoBehaviour
             }
         }
     }
-    Color SetColor(int no)
+    Color GetColor(int no)
     {
         switch (no)
         {
@@ -344,7 +342,7 @@ public class FootarManege : MonoBehaviour
 
         }
     }
-    int ManasgeTextSize(string text)
+    int ManageTextSize(string text)
     {
         if (Int32.Parse(text) < 100)
         {
@@ -391,69 +389,67 @@ public class FootarManege : MonoBehaviour
         {
             BoxStock = Random.Range(7, 7);
         }
-        GameObject TRow = Instantiate(Row);
-        TRow.transform.position = new Vector2(0F, 3.8F);
-        List<int> posarr = new List<int>();
-        bool Bchack = true;
-        bool Echack = true;
+        GameObject row = Instantiate(Row);
+        row.transform.position = new Vector2(0F, 3.8F);
+        List<int> usedPositions = new List<int>();
+        bool needBlock = true;
+        bool needPlusBall = true;
         for (int i = 0; i < BoxStock; i++)
         {
-            Randompos = UniqueRandomInt(0, 7, posarr);
-            int Tem = Random.Range(0, 15);
-            if (Bchack)
+            Randompos = UniqueRandomInt(0, 7, usedPositions);
+            int roll = Random.Range(0, 15);
+            if (needBlock)
             {
-                Bchack = false;
-                GameObject Em = Instantiate(Emey);
-                Em.transform.position = pos[Randompos];
-                Animator am = Em.GetComponent<Animator>();
-                am.Play("CreatePrefabsAnim");
-                Em.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 6));
-                Em.transform.Find("Text").GetComponent<TextMesh>().text = Score.ToString();
-                Em.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManasgeTextSize(Em.transform.Find("Text").GetComponent<TextMesh>().text);
-                Em.transform.SetParent(TRow.transform);
+                needBlock = false;
+                GameObject child = Instantiate(Emey);
+                child.transform.position = pos[Randompos];
+                child.GetComponent<Animator>().Play("CreatePrefabsAnim");
+                child.GetComponent<SpriteRenderer>().color = GetColor(Random.Range(1, 6));
+                child.transform.Find("Text").GetComponent<TextMesh>().text = Score.ToString();
+                child.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManageTextSize(child.transform.Find("Text").GetComponent<TextMesh>().text);
+                child.transform.SetParent(row.transform);
             }
-            else if (Echack)
+            else if (needPlusBall)
             {
-                Echack = false;
+                needPlusBall = false;
                 MaxValue++;
-                GameObject Em = Instantiate(PlushBall);
-                Em.transform.position = pos[Randompos];
-                Em.transform.SetParent(TRow.transform);
+                GameObject child = Instantiate(PlushBall);
+                child.transform.position = pos[Randompos];
+                child.transform.SetParent(row.transform);
             }
 
 
-            else if (Tem == 1 || Tem == 3 || Tem == 4 || Tem == 8 || Tem == 10 || Tem == 11 || Tem == 12 || Tem == 14 || Tem == 15 || Tem == 9 || Tem == 13 || Tem == 2)
+            else if (roll == 1 || roll == 3 || roll == 4 || roll == 8 || roll == 10 || roll == 11 || roll == 12 || roll == 14 || roll == 15 || roll == 9 || roll == 13 || roll == 2)
             {
-                GameObject Em = Instantiate(Emey);
-                Em.transform.position = pos[Randompos];
-                Animator am = Em.GetComponent<Animator>();
-                am.Play("CreatePrefabsAnim");
-                Em.GetComponent<SpriteRenderer>().color = SetColor(Random.Range(1, 6));
-                Em.transform.Find("Text").GetComponent<TextMesh>().text = Score.ToString();
-                Em.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManasgeTextSize(Em.transform.Find("Text").GetComponent<TextMesh>().text);
-                Em.transform.SetParent(TRow.transform);
+                GameObject child = Instantiate(Emey);
+                child.transform.position = pos[Randompos];
+                child.GetComponent<Animator>().Play("CreatePrefabsAnim");
+                child.GetComponent<SpriteRenderer>().color = GetColor(Random.Range(1, 6));
+                child.transform.Find("Text").GetComponent<TextMesh>().text = Score.ToString();
+                child.transform.Find("Text").GetComponent<TextMesh>().fontSize = ManageTextSize(child.transform.Find("Text").GetComponent<TextMesh>().text);
+                child.transform.SetParent(row.transform);
             }
-            else if (Tem == 5)
+            else if (roll == 5)
             {
-                GameObject Em = Instantiate(BouncBall);
-                Em.transform.position = pos[Randompos];
-                Em.transform.SetParent(TRow.transform);
+                GameObject child = Instantiate(BouncBall);
+                child.transform.position = pos[Randompos];
+                child.transform.SetParent(row.transform);
             }
-            else if (Tem == 6)
+            else if (roll == 6)
             {
-                GameObject Em = Instantiate(RundomBall);
-                Em.transform.position = pos[Randompos];
-                Em.transform.SetParent(TRow.transform);
+                GameObject child = Instantiate(RundomBall);
+                child.transform.position = pos[Randompos];
+                child.transform.SetParent(row.transform);
             }
-            else if (Tem == 7)
+            else if (roll == 7)
             {
-                GameObject Em = Instantiate(star);
-                Em.transform.position = pos[Randompos];
-                Em.transform.SetParent(TRow.transform);
+                GameObject child = Instantiate(star);
+                child.transform.position = pos[Randompos];
+                child.transform.SetParent(row.transform);
             }
 
         }
-        Rows.Add(TRow);
+        Rows.Add(row);
 
     }
     public int UniqueRandomInt(int min, int max, List<int> arr)
@@ -470,15 +466,15 @@ public class FootarManege : MonoBehaviour
     {
         if (collision.gameObject.tag == "Ball" || collision.gameObject.tag == "Ball3")
         {
-            if (OneTimeGetPosFag)
+            if (OneTimeGetPosFlag)
             {
                 StopBallPo = collision.gameObject.transform.position.x;
                 PlayerPrefs.SetFloat("BallPo", StopBallPo);
-                OneTimeGetPosFag = false;
+                OneTimeGetPosFlag = false;
             }
             collision.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = 0;
-            CollBAll.Add(collision.gameObject);
+            CollBalls.Add(collision.gameObject);
             BallCounter += 1;
             if (BallCounter == TotalBall && StopBallFlag)
             {
@@ -491,8 +487,7 @@ public class FootarManege : MonoBehaviour
                         {
                             if (item.transform.GetChild(t).tag == "Dusman")
                             {
-                                Animator am = item.transform.GetChild(t).gameObject.GetComponent<Animator>();
-                                am.Play("WorningAnim");
+                                item.transform.GetChild(t).gameObject.GetComponent<Animator>().Play("WorningAnim");
                             }
                             else
                             {
@@ -540,8 +535,7 @@ public class FootarManege : MonoBehaviour
                         {
                             if (item.transform.GetChild(t).tag == "Dusman")
                             {
-                                Animator am = item.transform.GetChild(t).gameObject.GetComponent<Animator>();
-                                am.Play("WorningAnim");
+                                item.transform.GetChild(t).gameObject.GetComponent<Animator>().Play("WorningAnim");
                             }
                             else
                             {
@@ -585,10 +579,10 @@ public class FootarManege : MonoBehaviour
     {
         AudioManager.instance.Play("ButtonPress");
         PuaseWindw.SetActive(true);
-        Invoke("OpanWindow", 0.4F);
+        Invoke("StopTime", 0.4F);
 
     }
-    void OpanWindow()
+    void StopTime()
     {
         Time.timeScale = 0;
     }
