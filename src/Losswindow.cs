@@ -2,8 +2,9 @@
  * Runs the loss window's two ways out of a lost game. Use30 takes 30 stars from PlayerPrefs, and
  * one second later Remove2Row blasts the enemy blocks out of the first two entries of the shared
  * FootarManege.Rows list and clears GameOverFlag. Retry_btnPress deletes the save file and shows a
- * video ad. Half a second later R destroys the tagged objects in every row, empties the list and
- * loads scene 1. Both paths start the CloseLossWindos animation before their delayed work runs.
+ * video ad. Half a second later ClearRows destroys the tagged objects in every row, empties the
+ * list and loads scene 1. Both paths start the CloseLossWindos animation before their delayed
+ * work runs.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,8 +37,7 @@ public class Losswindow : MonoBehaviour {
         // stars the new value is 15, and below 30 nothing happens.
         if (PlayerPrefs.GetInt("star", 30) >= 30)
         {
-            int s = PlayerPrefs.GetInt("star", 30) - 30;
-            PlayerPrefs.SetInt("star", s);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star", 30) - 30);
             anim.Play("CloseLossWindos");
             // Invoke finds the method by its name string, so renaming Remove2Row breaks this call
             // without a compile error.
@@ -54,11 +54,11 @@ public class Losswindow : MonoBehaviour {
             File.Delete(Application.persistentDataPath + "/savedGames.nik");
             anim.Play("CloseLossWindos");
             AdsManager.Instance.ShowVideoAds();
-            Invoke("R", .5f);
+            Invoke("ClearRows", .5f);
         }
     }
 
-    void R()
+    void ClearRows()
     {
        
         // Children are matched by tag, and children with any other tag are left alone. Destroy is
@@ -75,8 +75,7 @@ public class Losswindow : MonoBehaviour {
                     GameObject obj = Instantiate(DisOBJ);
                     obj.transform.position = FootarManege.Rows[i].transform.GetChild(j).gameObject.transform.position;
                     AudioManager.instance.Play("EmeyDade");
-                    Color color = FootarManege.Rows[i].transform.GetChild(j).gameObject.GetComponent<SpriteRenderer>().color;
-                    obj.GetComponent<Renderer>().material.color = color;
+                    obj.GetComponent<Renderer>().material.color = FootarManege.Rows[i].transform.GetChild(j).gameObject.GetComponent<SpriteRenderer>().color;
                     Destroy(FootarManege.Rows[i].transform.GetChild(j).gameObject);
                     Destroy(obj, 2f);
                 }
@@ -117,10 +116,10 @@ public class Losswindow : MonoBehaviour {
         // Rows is static and survives the scene load, so it is emptied here to keep the next scene
         // from starting with references to these destroyed rows.
         FootarManege.Rows.Clear();
-        Invoke("LoadLavel", 1.5f);
+        Invoke("LoadLevel", 1.5f);
     }
 
-    void LoadLavel()
+    void LoadLevel()
     {
         Application.LoadLevel(1);
     }
@@ -136,8 +135,7 @@ public class Losswindow : MonoBehaviour {
                 GameObject obj = Instantiate(DisOBJ);
                 obj.transform.position = FootarManege.Rows[0].transform.GetChild(i).gameObject.transform.position;
                 AudioManager.instance.Play("EmeyDade");
-                Color color = FootarManege.Rows[0].transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().color;
-                obj.GetComponent<Renderer>().material.color = color;
+                obj.GetComponent<Renderer>().material.color = FootarManege.Rows[0].transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().color;
                 Destroy(FootarManege.Rows[0].transform.GetChild(i).gameObject);
                 Destroy(obj, 2f);
             }
@@ -150,8 +148,7 @@ public class Losswindow : MonoBehaviour {
                 GameObject obj = Instantiate(DisOBJ);
                 obj.transform.position = FootarManege.Rows[1].transform.GetChild(i).gameObject.transform.position;
                 AudioManager.instance.Play("EmeyDade");
-                Color color = FootarManege.Rows[1].transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().color;
-                obj.GetComponent<Renderer>().material.color = color;
+                obj.GetComponent<Renderer>().material.color = FootarManege.Rows[1].transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>().color;
                 Destroy(FootarManege.Rows[1].transform.GetChild(i).gameObject);
                 Destroy(obj, 2f);
             }

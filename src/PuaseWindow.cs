@@ -11,14 +11,13 @@ public class PuaseWindow : MonoBehaviour {
 	public void Counti()
     {
         AudioManager.instance.Play("ButtonPress");
-        Invoke("CloseW", 0.35f);
-        Animator anim = GetComponent<Animator>();
-        anim.Play("PuaseWindowClose");
-        // Invoke counts scaled time, so the delayed CloseW only fires because timeScale is set
+        Invoke("CloseWindow", 0.35f);
+        GetComponent<Animator>().Play("PuaseWindowClose");
+        // Invoke counts scaled time, so the delayed CloseWindow only fires because timeScale is set
         // back to 1 in this same call.
         Time.timeScale = 1;
     }
-    void CloseW()
+    void CloseWindow()
     {
         AudioManager.instance.Play("ButtonPress");
         this.gameObject.SetActive(false);
@@ -30,27 +29,25 @@ public class PuaseWindow : MonoBehaviour {
             System.IO.File.Delete(Application.persistentDataPath + "/savedGames.nik");
         }
         AudioManager.instance.Play("ButtonPress");
-        Invoke("rp", 0.35f);
-        Animator anim = GetComponent<Animator>();
-        anim.Play("PuaseWindowClose");
+        Invoke("LoadGame", 0.35f);
+        GetComponent<Animator>().Play("PuaseWindowClose");
         Time.timeScale = 1;
        AdsManager.Instance.ShowVideoAds();
     }
-    void rp()
+    void LoadGame()
     {
         Application.LoadLevel(1);
     }
     public void Home()
     {
         AudioManager.instance.Play("ButtonPress");
-        Invoke("H", 0.4f);
-        Animator anim = GetComponent<Animator>();
-        anim.Play("PuaseWindowClose");
+        Invoke("LoadMenu", 0.4f);
+        GetComponent<Animator>().Play("PuaseWindowClose");
         Time.timeScale = 1;
        
         AdsManager.Instance.ShowVideoAds();
     }
-    void H()
+    void LoadMenu()
     {
         Application.LoadLevel(0);
     }
