@@ -10,12 +10,12 @@ public class BrickBallManage : MonoBehaviour
         FootarManege.BrickBallFlag = false;
         if (collision.gameObject.tag == "Dusman")
         {
-            GameObject E = Instantiate(Bomm);
-            E.transform.position = collision.gameObject.transform.position;
+            GameObject effect = Instantiate(Bomm);
+            effect.transform.position = collision.gameObject.transform.position;
             Destroy(collision.gameObject);
             Destroy(this.gameObject);
             AudioManager.instance.Play("EmeyDade");
-            Destroy(E, 2F);
+            Destroy(effect, 2F);
         }
         else
         {

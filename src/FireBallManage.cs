@@ -9,11 +9,11 @@ public class FireBallManage : MonoBehaviour
         AudioManager.instance.Play("BColl");
         if (collision.gameObject.tag=="Dusman")
         {
-            GameObject E = Instantiate(Bomm);
-            E.transform.position = collision.gameObject.transform.position;
+            GameObject effect = Instantiate(Bomm);
+            effect.transform.position = collision.gameObject.transform.position;
             Destroy(collision.gameObject);
             AudioManager.instance.Play("EmeyDade");
-            Destroy(E,2F);
+            Destroy(effect,2F);
 
         }
         else

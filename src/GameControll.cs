@@ -15,23 +15,22 @@ public class GameControll : MonoBehaviour
         {
             BoxCallCount++;
             AudioManager.instance.Play("BColl");
-            int Tem = int.Parse(collision.gameObject.transform.Find("Text").GetComponent<TextMesh>().text);
+            int number = int.Parse(collision.gameObject.transform.Find("Text").GetComponent<TextMesh>().text);
             Animator am = collision.gameObject.transform.Find("Text").GetComponent<Animator>();
 
-            if (Tem > 0)
+            if (number > 0)
             {
-                Tem--;
+                number--;
                 am.Play("TextAnim");
-                collision.gameObject.transform.Find("Text").GetComponent<TextMesh>().text = Tem.ToString();
+                collision.gameObject.transform.Find("Text").GetComponent<TextMesh>().text = number.ToString();
                 if (Int32.Parse(collision.gameObject.GetComponentInChildren<TextMesh>().text) == 0)
                 {
-                    GameObject eem = Instantiate(DisEmey);
-                    eem.transform.position = collision.gameObject.transform.position;
+                    GameObject effect = Instantiate(DisEmey);
+                    effect.transform.position = collision.gameObject.transform.position;
                     AudioManager.instance.Play("CubeBlast");
-                    Color temcolor= collision.gameObject.GetComponent<SpriteRenderer>().color;
-                    eem.GetComponent<Renderer>().material.color=temcolor;
+                    effect.GetComponent<Renderer>().material.color = collision.gameObject.GetComponent<SpriteRenderer>().color;
                     Destroy(collision.gameObject);
-                    Destroy(eem,2F);
+                    Destroy(effect,2F);
                 }
 
 
@@ -48,10 +47,10 @@ public class GameControll : MonoBehaviour
         {
             AudioManager.instance.Play("WhiteBallSelect");
             FootarManege.BallScore += 1;
-            GameObject dis = Instantiate(DisPlus);
-            dis.transform.position = collision.gameObject.transform.position;
+            GameObject effect = Instantiate(DisPlus);
+            effect.transform.position = collision.gameObject.transform.position;
             Destroy(collision.gameObject);
-            Destroy(dis, 2F);
+            Destroy(effect, 2F);
         }
 
     }

@@ -14,9 +14,9 @@ public class Star : MonoBehaviour {
         {
             // The default of 30 matches Losswindow, so the first star collected with no saved
             // value stores 31.
-            int scoir = PlayerPrefs.GetInt("star", 30);
-            scoir++;
-            PlayerPrefs.SetInt("star", scoir);
+            int stars = PlayerPrefs.GetInt("star", 30);
+            stars++;
+            PlayerPrefs.SetInt("star", stars);
 
             GameObject obj = Instantiate(StarDis);
             obj.transform.position = this.gameObject.transform.position;
