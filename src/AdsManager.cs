@@ -172,7 +172,6 @@ public class AdsManager : MonoBehaviour
             int star = PlayerPrefs.GetInt("star", 30);
             star += 10;
             PlayerPrefs.SetInt("star", star);
-            star = 0;
         }
 
         // Needs an object named Canvas with a child GiftStarWin in the loaded scene; the panel is

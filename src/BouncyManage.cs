@@ -9,12 +9,12 @@ public class BouncyManage : MonoBehaviour {
     
     public Color color;
     private int CollCount;
-    private bool ColFlage;
+    private bool ColFlag;
 
 
     void Update()
     {
-        if(ColFlage && !FootarManege.StopBallFlag)
+        if(ColFlag && !FootarManege.StopBallFlag)
         {
             Destroy(gameObject);
         }
@@ -25,9 +25,9 @@ public class BouncyManage : MonoBehaviour {
     {
         if (collision.tag == "Ball")
         {
-            ColFlage = true;
+            ColFlag = true;
             CollCount++;
-            if(CollCount == FootarManege.BallScore || (ColFlage && !FootarManege.StopBallFlag))
+            if(CollCount == FootarManege.BallScore || (ColFlag && !FootarManege.StopBallFlag))
             {
                 Destroy(gameObject);
             }

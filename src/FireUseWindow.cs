@@ -37,25 +37,21 @@ public class FireUseWindow : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("star", 30) >= 30)
         {
-            int temstar = PlayerPrefs.GetInt("star", 30) - 30;
-            PlayerPrefs.SetInt("star", temstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star", 30) - 30);
             FootarManege.FireBallFlag = true;
 
         }
-        Animator am = this.gameObject.GetComponent<Animator>();
-        am.Play("CloseFireBalluseWindow");
+        this.gameObject.GetComponent<Animator>().Play("CloseFireBalluseWindow");
     }
      public void Use30StarBtnForBrickBall_press()
     {
         if (PlayerPrefs.GetInt("star", 30) >= 20)
         {
-            int temstar = PlayerPrefs.GetInt("star", 30) - 20;
-            PlayerPrefs.SetInt("star", temstar);
+            PlayerPrefs.SetInt("star", PlayerPrefs.GetInt("star", 30) - 20);
             FootarManege.BrickBallFlag = true;
 
         }
-        Animator am = this.gameObject.GetComponent<Animator>();
-        am.Play("CloseFireBalluseWindow");
+        this.gameObject.GetComponent<Animator>().Play("CloseFireBalluseWindow");
     }
     public void WatchVideobtn_press()
     {
@@ -66,8 +62,7 @@ public class FireUseWindow : MonoBehaviour
     public void close()
     {
 
-        Animator am = this.gameObject.GetComponent<Animator>();
-        am.Play("CloseFireBalluseWindow");
+        this.gameObject.GetComponent<Animator>().Play("CloseFireBalluseWindow");
     }
     public void DeActive()
     {

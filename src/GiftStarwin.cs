@@ -8,8 +8,7 @@ public class GiftStarwin : MonoBehaviour
 {
     public void Ok_btn_press()
     {
-        Animator anim = this.gameObject.GetComponent<Animator>();
-        anim.Play("CloseGiftStarWin");
+        this.gameObject.GetComponent<Animator>().Play("CloseGiftStarWin");
     }
     public void CloseGiftStarwin()
     {

@@ -11,19 +11,16 @@ public class RotationHendler : MonoBehaviour {
         Vector2 direction = Camera.main.ScreenToWorldPoint(Input.mousePosition) - this.transform.position;
         float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
         Quaternion targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);    
-        Quaternion LRR = new Quaternion(0, 0, 1, 0.15f);
-        Quaternion URR = new Quaternion(0, 0, 0.15f, 1);
-        
 
         // For a rotation about z, z and w are the sine and cosine of half the angle. So w below
         // 0.15 means beyond about 163°, and z below 0.15 means under about 17°.
         if (targetRotation.w < 0.15)
         {
-           transform.rotation = LRR;
+           transform.rotation = new Quaternion(0, 0, 1, 0.15f);
         }
         else if (targetRotation.z < 0.15)
         {
-            transform.rotation = URR;
+            transform.rotation = new Quaternion(0, 0, 0.15f, 1);
         }
         else
             transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, speed * Time.deltaTime);

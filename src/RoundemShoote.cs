@@ -6,12 +6,12 @@
 using UnityEngine;
 
 public class RoundemShoote : MonoBehaviour {
-    bool ColFlage;
+    bool ColFlag;
     int CollCount;
     public GameObject PosShoote;
     private void Update()
     {
-        if (ColFlage && FootarManege.StopBallFlag==false)
+        if (ColFlag && FootarManege.StopBallFlag==false)
         {
             Destroy(this.gameObject);
         }
@@ -25,17 +25,16 @@ public class RoundemShoote : MonoBehaviour {
                 collision.tag = "Ball3";
             }
             AudioManager.instance.Play("RundomColl");
-            ColFlage = true;
+            ColFlag = true;
             CollCount++;
-            Rigidbody2D rg = collision.gameObject.GetComponent<Rigidbody2D>();
-            rg.velocity = Vector3.zero;
-            Vector3 dir = PosShoote.transform.forward;
-            rg.AddForce(dir * 400f);
+            Rigidbody2D rb = collision.gameObject.GetComponent<Rigidbody2D>();
+            rb.velocity = Vector3.zero;
+            rb.AddForce(PosShoote.transform.forward * 400f);
 
-            // && binds before ||, and ColFlage is already true, so this tests for the count
+            // && binds before ||, and ColFlag is already true, so this tests for the count
             // reaching BallScore or StopBallFlag being false. With BallScore 3 and StopBallFlag true,
             // the third exit destroys it.
-            if (CollCount == FootarManege.BallScore || ColFlage && FootarManege.StopBallFlag == false)
+            if (CollCount == FootarManege.BallScore || ColFlag && FootarManege.StopBallFlag == false)
             {
                 Destroy(this.gameObject);
             }

@@ -40,7 +40,7 @@ public class SaveLoad
     /// file's contents or leaves it empty when no file exists.
     /// </summary>
     public static List<Game> savedGames = new List<Game>();
-    public static List<childModal> temp;
+    public static List<childModal> childList;
 
 
     /// <summary>
@@ -63,14 +63,14 @@ public class SaveLoad
             {
                 // A fresh list per child means each Game holds a single childModal, so a row with
                 // three children produces three Game entries sharing its index i and y.
-                temp = new List<childModal>();
+                childList = new List<childModal>();
                 // Only "Dusman" children are read for a Text child with a TextMesh and a numbered
                 // colour; any other child is saved with an empty string and colour 0.
                 if (FootarManege.Rows[i].transform.GetChild(j).tag == "Dusman")
-                    temp.Add( new childModal(FootarManege.Rows[i].transform.GetChild(j).transform.position.x, FootarManege.Rows[i].transform.GetChild(j).transform.position.y,FootarManege.Rows[i].transform.GetChild(j).tag,FootarManege.Rows[i].transform.GetChild(j).Find("Text").GetComponent<TextMesh>().text,ColorNo(FootarManege.Rows[i].transform.GetChild(j).GetComponent<SpriteRenderer>().color) ) );
+                    childList.Add( new childModal(FootarManege.Rows[i].transform.GetChild(j).transform.position.x, FootarManege.Rows[i].transform.GetChild(j).transform.position.y,FootarManege.Rows[i].transform.GetChild(j).tag,FootarManege.Rows[i].transform.GetChild(j).Find("Text").GetComponent<TextMesh>().text,ColorNo(FootarManege.Rows[i].transform.GetChild(j).GetComponent<SpriteRenderer>().color) ) );
                 else
-                    temp.Add(new childModal(FootarManege.Rows[i].transform.GetChild(j).transform.position.x, FootarManege.Rows[i].transform.GetChild(j).transform.position.y, FootarManege.Rows[i].transform.GetChild(j).tag,string.Empty,0));
-                savedGames.Add(new Game(i, FootarManege.Rows[i].transform.position.y, temp));
+                    childList.Add(new childModal(FootarManege.Rows[i].transform.GetChild(j).transform.position.x, FootarManege.Rows[i].transform.GetChild(j).transform.position.y, FootarManege.Rows[i].transform.GetChild(j).tag,string.Empty,0));
+                savedGames.Add(new Game(i, FootarManege.Rows[i].transform.position.y, childList));
             }
         }
 
